@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace MiniGames.DDHole
+{
+    public class Prop : MonoBehaviour
+    {
+    }
+}

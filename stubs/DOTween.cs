@@ -1,0 +1,4 @@
+// Stand-in for DOTween: PlayScene names DG.Tweening and uses none of its types.
+namespace DG.Tweening
+{
+}
