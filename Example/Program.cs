@@ -30,9 +30,10 @@ namespace MiniGames.DDHole
             Transform player = PlayScene.FollowCamera.transform.parent;
             Console.WriteLine($"GameStart: {mgr.PlayScene.MapObj.name}, LimitDistance {PlayScene.LimitDistance}, GetBuildingSum {mgr.GetBuildingSum()}, " +
                 $"camera under {player.name} ({player.GetChild(1).name}, layer {player.gameObject.layer}), menu shown {menu.gameObject.activeSelf}");
+            GameObject trigger = UnityExtend.GetChildByName(player.gameObject, "Trigger");
             foreach (BaseBuilding building in mgr.PlayScene.Buildings)
             {
-                UnityExtend.GetChildByName(player.gameObject, "Trigger").SendMessage("OnTriggerStay", building.GetComponent<Collider>());
+                trigger.SendMessage("OnTriggerStay", building.GetComponent<Collider>());
             }
             Console.WriteLine("OnTriggerStay: " + string.Join(", ", mgr.PlayScene.Buildings.Select(b => $"size {b.EateSize} eatable {b.IsCouldEated}")));
 
