@@ -28,7 +28,7 @@ namespace MiniGames.DDHole
             // every physics step, so growth during the overlap is picked up.
             if (building != null && building.EateSize <= Hole.HoleRadius)
             {
-                // Layer 0 means no hole has claimed this building yet.
+                // Layer 0 means no hole holds this building.
                 if (c.gameObject.layer == 0)
                 {
                     building.gameObject.layer = Hole.gameObject.layer;
@@ -55,6 +55,7 @@ namespace MiniGames.DDHole
             if (building != null)
             {
                 c.GetComponent<BaseBuilding>().IsCouldEated = false;
+                c.gameObject.layer = 0;
             }
         }
     }

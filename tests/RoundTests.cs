@@ -82,7 +82,7 @@ namespace MiniGames.DDHole
         }
 
         [Fact]
-        public void TriggerExitClearsClaimedBuildingAndLeavesUnclaimedAlone()
+        public void TriggerExitReleasesClaimedBuildingAndLeavesUnclaimedAlone()
         {
             GameObject trigger = UnityExtend.GetChildByName(StartRound(0), "Trigger");
             BaseBuilding claimed = _mgr.PlayScene.Buildings[0];
@@ -93,6 +93,8 @@ namespace MiniGames.DDHole
             Touch(trigger, "OnTriggerExit", unclaimed);
             Assert.False(claimed.IsCouldEated);
             Assert.True(unclaimed.IsCouldEated);
+            Touch(trigger, "OnTriggerStay", claimed);
+            Assert.True(claimed.IsCouldEated);
         }
 
         [Theory]
