@@ -61,9 +61,9 @@ namespace MiniGames.DDHole
         /// </summary>
         private GameObject LoadAnimal(int id)
         {
-            string holerName = ConfigMgr.SkinConfig[id.ToString()]["hole"];
+            string holeName = ConfigMgr.SkinConfig[id.ToString()]["hole"];
 
-            GameObject holeObj = UnityExtend.CreateLocalChildByPrefab(StageObj, SceneMgr.HolePrefabs[holerName]);
+            GameObject holeObj = UnityExtend.CreateLocalChildByPrefab(StageObj, SceneMgr.HolePrefabs[holeName]);
             holeObj.transform.localPosition = new Vector3(0, 0.1f, 0);
 
             GameObject animalObj = UnityExtend.CreateLocalChildByPrefab(holeObj, SceneMgr.SkinPrefabs[id]);

@@ -139,9 +139,9 @@ namespace MiniGames.DDHole
         
         private void LoadPlayers(int skinId)
         {
-            string holerName = ConfigMgr.SkinConfig[skinId.ToString()]["hole"];
+            string holeName = ConfigMgr.SkinConfig[skinId.ToString()]["hole"];
             // The hole is chosen from the skin's config entry, matching the menu preview.
-            Player player = PlayerPool.LoadPlayer(transform.GetChild(0), SceneMgr.HolePrefabs[holerName], SceneMgr.SkinPrefabs[skinId], false) as Player;
+            Player player = PlayerPool.LoadPlayer(transform.GetChild(0), SceneMgr.HolePrefabs[holeName], SceneMgr.SkinPrefabs[skinId], false) as Player;
             if (player != null)
             {
                 player.gameObject.name = "Player";
