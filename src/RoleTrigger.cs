@@ -54,7 +54,7 @@ namespace MiniGames.DDHole
             BaseBuilding building = c.GetComponent<BaseBuilding>();
             if (building != null)
             {
-                c.GetComponent<BaseBuilding>().IsCouldEated = false;
+                building.IsCouldEated = false;
                 c.gameObject.layer = 0;
             }
         }
