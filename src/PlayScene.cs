@@ -23,7 +23,7 @@ namespace MiniGames.DDHole
         private List<string> robotNameList = new List<string>();
 
         public static float LimitDistance = 0;
-        private readonly float limtSpawnerDis = 21;
+        private readonly float limitSpawnerDis = 21;
 
         public List<BaseBuilding> Buildings = new List<BaseBuilding>();
 
@@ -169,9 +169,8 @@ namespace MiniGames.DDHole
                     continue;
                 }
 
-                BaseBuilding buildingTrigger 
-                    = collider.gameObject.AddComponent<BaseBuilding>();
-                Buildings.Add(buildingTrigger);
+                BaseBuilding building = collider.gameObject.AddComponent<BaseBuilding>();
+                Buildings.Add(building);
             }
         }
 
