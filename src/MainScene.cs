@@ -15,7 +15,7 @@ namespace MiniGames.DDHole
         {
             StageObj = UnityExtend.GetChildByName(gameObject, "Obj_Stage");
             // Effect is rotated -90 degrees on X and starts hidden; ChangeSkin replays it.
-            TxObj = UnityExtend.CreateLocalChildByPrefab(gameObject, SResources.Load<GameObject>($"Prefabs/TX/TX_Combine"));
+            TxObj = UnityExtend.CreateLocalChildByPrefab(gameObject, SResources.Load<GameObject>("Prefabs/TX/TX_Combine"));
             TxObj.transform.localEulerAngles = new Vector3(-90, 0, 0);
             TxObj.SetActive(false);
         }
@@ -70,7 +70,7 @@ namespace MiniGames.DDHole
 
             animalObj.transform.localPosition = new Vector3(0, 0.01f, 0);
             // The preview hides the experience image, which belongs to play.
-            UnityExtend.GetChildByName(animalObj, "CurExpImage").gameObject.SetActive(false);
+            UnityExtend.GetChildByName(animalObj, "CurExpImage").SetActive(false);
             return holeObj;
         }
     }
