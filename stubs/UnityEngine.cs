@@ -67,8 +67,6 @@ namespace UnityEngine
             transform = (Transform)AddComponent(typeof(Transform));
         }
 
-        public GameObject gameObject => this;
-
         public void SetActive(bool value)
         {
             activeSelf = value;
